@@ -216,7 +216,7 @@ namespace branonor.pokerpick
             }
         }
 
-        private static long NewDeckSeed()
+        internal static long NewDeckSeed()
         {
             byte[] bytes = new byte[8];
             RandomNumberGenerator rng = RandomNumberGenerator.Create();

@@ -79,7 +79,7 @@ namespace branonor.pokerpick
 
                     // If the substitute scored below a flush, but the suit count plus the chosen
                     // card still reaches five, the flush is scored separately.
-                    if (HandEval.getClass(handValue) < HandClass.Flush)
+                    if (HandEval.getClass(handValue) < HandEval.HandCategory.FLUSH)
                     {
                         if ((HandEval.numberOfRanks(threeOfAKindBits) + (card.suit == threeOfAKindSuit ? 1 : 0)) >= 5)
                         {
