@@ -71,7 +71,7 @@ namespace branonor.poker
 
 		private static HandEval.HandCategory getClass (int h)
 		{
-			return HandEval.HandCategory.FLUSH;
+			return HandEval.getClass (h);
 		}
 
 		public static string getRankName (int h)

@@ -74,7 +74,7 @@ namespace branonor.pokerpick
                     }
                     else
                     {
-                        handValue = HandEval.hand7Eval(Encode(newCard) | boardBits);
+                        handValue = HandEval.hand6Eval(Encode(newCard) | boardBits);
                     }
 
                     // If the substitute scored below a flush, but the suit count plus the chosen

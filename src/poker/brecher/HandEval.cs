@@ -131,7 +131,7 @@ namespace branonor.poker.brecher
 				var rankBit = pos;
 				for (var r = (int)(ACE_RANK - 1); r > 0; rankBit <<= 1, --r)
 				{
-					if ((rankBit & (1 << (ACE_RANK - 1))) == 0)
+					if ((rankBit & (1 << (ACE_RANK - 2))) == 0)
 					{
 						continue;
 					}
@@ -141,16 +141,16 @@ namespace branonor.poker.brecher
 						case 1:
 							hiTopRankTWO_PAIR[pos] = TWO_PAIR | ((r + 1) << TOP_SHIFT);
 							hiBotRank[pos] = (r + 1) << BOT_SHIFT;
-							hiRankMask[pos] = (1 << (ACE_RANK - 1)) >> (ACE_RANK - 1 - r);
+							hiRankMask[pos] = (1 << (ACE_RANK - 2)) >> (ACE_RANK - 1 - r);
 							break;
 						case 2:
-							hi2RanksMask[pos] = (rankBit & (0x3FFF << (ACE_RANK - 1))) >> (ACE_RANK - 1 - r);
+							hi2RanksMask[pos] = (rankBit & (0x3FFF << (ACE_RANK - 2))) >> (ACE_RANK - 1 - r);
 							break;
 						case 3:
-							hi3RanksMask[pos] = (rankBit & (0x3FFF << (ACE_RANK - 1))) >> (ACE_RANK - 1 - r);
+							hi3RanksMask[pos] = (rankBit & (0x3FFF << (ACE_RANK - 2))) >> (ACE_RANK - 1 - r);
 							break;
 						case 5:
-							hi5RanksMask[pos] = (rankBit & (0x3FFF << (ACE_RANK - 1))) >> (ACE_RANK - 1 - r);
+							hi5RanksMask[pos] = (rankBit & (0x3FFF << (ACE_RANK - 2))) >> (ACE_RANK - 1 - r);
 							break;
 					}
 				}
@@ -160,7 +160,7 @@ namespace branonor.poker.brecher
 
 				// Low pass: scans from the lowest bit up, over eight positions only. A low needs
 				// five distinct ranks there; otherwise loEvalOrNo8Low holds NO_8_LOW.
-				rankBit = (pos << 1) + ((pos ^ (1 << (ACE_RANK - 1))) >> (ACE_RANK - 1));
+				rankBit = pos;
 				var lo5Mask = 0;
 				for (var rankCount = 0; rankCount < 8; ++rankCount, rankBit >>= 1)
 				{
@@ -421,20 +421,20 @@ namespace branonor.poker.brecher
 
 
 		/// <summary>
-		/// Low scoring: each suit is shifted up one bit into the layout ranksMaskLo uses. Five
-		/// distinct ranks score as the mask itself; six or seven score as lo5RanksMask[mask] from
-		/// the static constructor.
+		/// Low scoring: each suit is turned into the layout ranksMaskLo uses, the ace at bit 0 and
+		/// deuce to king at bits 1 to 12. Five distinct ranks score as the mask itself; six or
+		/// seven score as lo5RanksMask[mask] from the static constructor.
 		/// </summary>
 		public static int handRazzEval(long hand)
 		{
-			int s0 = ((((int)hand) & 0x1FFF) << 1) +
-				  (((int)hand ^ (1 << 12)) >> 12),
-				 s1 = ((((int)hand) >> 12) & 0x3FFE) +
-				(((int)hand ^ (1 << 25)) >> 25),
-				 s2 = (((int)(hand >> 25)) & 0x3FFE) +
-				  (int)((hand ^ ((long)1 << 38)) >> 38),
-				 s3 = (((int)(hand >> 38)) & 0x3FFE) +
-				  (int)((hand ^ ((long)1 << 51)) >> 51);
+			int s0 = ((((int)hand) & 0xFFF) << 1) +
+				  ((((int)hand) >> 12) & 1),
+				 s1 = ((((int)hand) >> 12) & 0x1FFE) +
+				((((int)hand) >> 25) & 1),
+				 s2 = (((int)(hand >> 25)) & 0x1FFE) +
+				  (int)((hand >> 38) & 1),
+				 s3 = (((int)(hand >> 38)) & 0x1FFE) +
+				  (int)((hand >> 51) & 1);
 			var mask = s0 | s1 | s2 | s3;
 			int t;
 
@@ -776,14 +776,14 @@ namespace branonor.poker.brecher
 		/// </summary>
 		public static int hand5Ato5LoEval(long hand)
 		{
-			int s0 = ((((int)hand) & 0x1FFF) << 1) +
-				  (((int)hand ^ (1 << 12)) >> 12),
-				 s1 = ((((int)hand) >> 12) & 0x3FFE) +
-				(((int)hand ^ (1 << 25)) >> 25),
-				 s2 = (((int)(hand >> 25)) & 0x3FFE) +
-				  (int)((hand ^ ((long)1 << 38)) >> 38),
-				 s3 = (((int)(hand >> 38)) & 0x3FFE) +
-				  (int)((hand ^ ((long)1 << 51)) >> 51);
+			int s0 = ((((int)hand) & 0xFFF) << 1) +
+				  ((((int)hand) >> 12) & 1),
+				 s1 = ((((int)hand) >> 12) & 0x1FFE) +
+				((((int)hand) >> 25) & 1),
+				 s2 = (((int)(hand >> 25)) & 0x1FFE) +
+				  (int)((hand >> 38) & 1),
+				 s3 = (((int)(hand >> 38)) & 0x1FFE) +
+				  (int)((hand >> 51) & 1);
 			int t;
 			var mask = s0 | s1 | s2 | s3;
 
@@ -840,14 +840,14 @@ namespace branonor.poker.brecher
 
 		public static int ranksMaskLo(long hand)
 		{
-			return (((((int)hand) & 0x1FFF) << 1) +
-				  (((int)hand ^ (1 << 12)) >> 12)) |
-					(((((int)hand) >> 12) & 0x3FFE) +
-					(((int)hand ^ (1 << 25)) >> 25)) |
-					((((int)(hand >> 25)) & 0x3FFE) +
-					(int)((hand ^ ((long)1 << 38)) >> 38)) |
-					((((int)(hand >> 38)) & 0x3FFE) +
-					(int)((hand ^ ((long)1 << 51)) >> 51));
+			return (((((int)hand) & 0xFFF) << 1) +
+				  ((((int)hand) >> 12) & 1)) |
+					(((((int)hand) >> 12) & 0x1FFE) +
+					((((int)hand) >> 25) & 1)) |
+					((((int)(hand >> 25)) & 0x1FFE) +
+					(int)((hand >> 38) & 1)) |
+					((((int)(hand >> 38)) & 0x1FFE) +
+					(int)((hand >> 51) & 1));
 		}
 
 		/// <summary>
@@ -856,9 +856,9 @@ namespace branonor.poker.brecher
 		/// </summary>
 		public static int hand8LowEval(long hand)
 		{
-			return loEvalOrNo8Low[(((((int)hand) & 0x1FFF) << 1) +
-				  (((int)hand ^ (1 << 12)) >> 12))
-									| (((((int)hand) >> 12) & 0x3FFE) + (((int)hand ^ (1 << 25)) >> 25)) | ((((int)(hand >> 25)) & 0x3FFE) + (int)((hand ^ ((long)1 << 38)) >> 38)) | ((((int)(hand >> 38)) & 0x3FFE) + (int)((hand ^ ((long)1 << 51)) >> 51))];
+			return loEvalOrNo8Low[(((((int)hand) & 0xFFF) << 1) +
+				  ((((int)hand) >> 12) & 1))
+									| (((((int)hand) >> 12) & 0x1FFE) + ((((int)hand) >> 25) & 1)) | ((((int)(hand >> 25)) & 0x1FFE) + (int)((hand >> 38) & 1)) | ((((int)(hand >> 38)) & 0x1FFE) + (int)((hand >> 51) & 1))];
 		}
 
 		public static int Omaha8LowEval(int holeRanks, int boardRanks)
@@ -881,8 +881,8 @@ namespace branonor.poker.brecher
 
 		public static int fiveOfAKindEval()
 		{
-			// ACE_RANK 14 is above any bottom rank the tables give (at most 13), so this beats
-			// every real four of a kind.
+			// ACE_RANK 14 is the highest bottom rank the tables give, and four aces can have no ace
+			// kicker, so this beats every real four of a kind.
 			return FOUR_OF_A_KIND | (ACE_RANK << BOT_SHIFT) |
 					(1 << (ACE_RANK - 2));
 		}
