@@ -88,11 +88,11 @@ namespace branonor.poker
 				var valid = 0;
 				if (isPair(handText))
 				{
-					foreach (var rank in fromRank)
+					foreach (var rank in Rank.values().Where(r => r.ordinal() >= fromRank[0].ordinal() && r.ordinal() <= toRank[0].ordinal()))
 					{
 						foreach (var suit1 in Suit.values())
 						{
-							foreach (var suit2 in new Suit[3])
+							foreach (var suit2 in Suit.values().Skip(suit1.ordinal() + 1))
 							{
 								var card1 = Card.get(rank, suit1);
 								var card2 = Card.get(rank, suit2);
