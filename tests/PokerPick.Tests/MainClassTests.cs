@@ -40,6 +40,12 @@ namespace PokerPick.Tests
         }
 
         [Fact]
+        public void PlainStartAsksForAKey()
+        {
+            Assert.Equal(Environment.NewLine + "Press a key to exit." + Environment.NewLine, Run());
+        }
+
+        [Fact]
         public void SimulPrintsTheRoundsAndTheTable()
         {
             var lines = Run("simul").Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0).ToArray();
