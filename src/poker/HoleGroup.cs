@@ -67,8 +67,9 @@ namespace branonor.poker
 					toRank[1] = Rank.parse(char.ToString(values[1][1]));
 
 					// Both ranks must rise by the same step: "54s-76s" passes with a step of two
-					// on each side.
-					if (fromRank[0].ordinal() > toRank[0].ordinal() || fromRank[1].ordinal() > toRank[1].ordinal() || (toRank[0].ordinal() - fromRank[0].ordinal()) != (toRank[1].ordinal() - fromRank[1].ordinal()))
+					// on each side. With an ace on both sides only the second rank rises, as in
+					// "A2s-A5s".
+					if (fromRank[0].ordinal() > toRank[0].ordinal() || fromRank[1].ordinal() > toRank[1].ordinal() || (fromRank[0] != Rank.Ace && (toRank[0].ordinal() - fromRank[0].ordinal()) != (toRank[1].ordinal() - fromRank[1].ordinal())))
 					{
 						throw new System.ArgumentException("unable to parse group: " + handText);
 					}

@@ -17,6 +17,7 @@ namespace PokerPick.Tests
         [InlineData("AK", "", 16)]
         [InlineData("A2s+", "", 48)]
         [InlineData("54s-76s", "", 12)]
+        [InlineData("A2s-A5s", "", 16)]
         [InlineData("XX", "", 1326)]
         [InlineData("XX", "AsKd", 1225)]
         public void RangesExpandToEachHoleOnce(string range, string dead, int count)
