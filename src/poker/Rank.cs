@@ -104,12 +104,11 @@ namespace branonor.poker
         }
 
         /// <summary>
-        /// Returns the type label "Rank", not the rank's own name. valueOf compares against
-        /// nameValue.
+        /// Returns the rank's own name, such as "Ace", which valueOf reads back.
         /// </summary>
         public string name()
         {
-            return "Rank";
+            return nameValue;
         }
 
 

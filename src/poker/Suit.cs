@@ -63,11 +63,11 @@ namespace branonor.poker
         }
 
         /// <summary>
-        /// Returns the type label "Suit", not the suit's own name.
+        /// Returns the suit's own name, such as "Hearts", which valueOf reads back.
         /// </summary>
         internal string name()
         {
-            return "Suit";
+            return nameValue;
         }
 
         /// <summary>
