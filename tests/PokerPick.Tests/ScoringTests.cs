@@ -33,6 +33,7 @@ namespace PokerPick.Tests
         public void LowHandsTurnTheAceToTheBottom()
         {
             Assert.Equal(31, HandEval.handRazzEval(Bits("Ac2d3h4s5c")));
+            Assert.Equal(0x4CC, HandEval.handRazzEval(Bits("Qh4s3s4h8cJs7d")));
             Assert.Equal(31, HandEval.hand5Ato5LoEval(Bits("Ac2d3h4s5c")));
             Assert.Equal(31, HandEval.hand8LowEval(Bits("Ac2d3h4s5c")));
             Assert.Equal(248, HandEval.hand8LowEval(Bits("8c7d6h5s4c")));

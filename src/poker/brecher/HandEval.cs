@@ -158,11 +158,11 @@ namespace branonor.poker.brecher
 				nbrOfRanks[pos] = nBits;
 				nBits = 0;
 
-				// Low pass: scans from the lowest bit up, over eight positions only. A low needs
-				// five distinct ranks there; otherwise loEvalOrNo8Low holds NO_8_LOW.
+				// Low pass: scans from the lowest bit up for the five lowest ranks. An 8-low needs
+				// all five in the eight lowest positions; otherwise loEvalOrNo8Low holds NO_8_LOW.
 				rankBit = pos;
 				var lo5Mask = 0;
-				for (var rankCount = 0; rankCount < 8; ++rankCount, rankBit >>= 1)
+				for (var rankCount = 0; rankCount < ACE_RANK - 1; ++rankCount, rankBit >>= 1)
 				{
 					if ((rankBit & 1) == 0)
 					{
@@ -182,7 +182,7 @@ namespace branonor.poker.brecher
 					}
 				}
 
-				loEvalOrNo8Low[pos] = (nBits == 5) ? lo5Mask : NO_8_LOW;
+				loEvalOrNo8Low[pos] = (nBits == 5 && lo5Mask < 0x100) ? lo5Mask : NO_8_LOW;
 			}
 
 			// Runs from 0x1F00 (the top five ranks) down to 0x1F. setStraight never overwrites an
@@ -444,7 +444,7 @@ namespace branonor.poker.brecher
 					{
 						t = s0 & s1 & s2 & s3;
 						var tm = t ^ mask;
-						if (t > tm)
+						if (t < tm)
 						{
 							return (FULL_HOUSE |
 									hiBotRank[t] |
