@@ -219,6 +219,16 @@ namespace branonor.pokerpick
                         }
                         handValue = HandEval.hand7Eval(Encode(newCard1) | Encode(newCard2) | boardBits);
                     }
+
+                    // A substitute kept off the suit may have dropped a flush that the hole cards
+                    // and the board's suit still make, so the flush is scored separately.
+                    if (HandEval.getClass(handValue) < HandEval.HandCategory.FLUSH)
+                    {
+                        if ((HandEval.numberOfRanks(threeOfAKindBits) + hole.Cards.Count(c => c.suit == threeOfAKindSuit)) >= 5)
+                        {
+                            handValue = PokerPickHandEval.evalFlush(hole, board, threeOfAKindSuit);
+                        }
+                    }
                 }
                 else
                 {

@@ -44,11 +44,12 @@ namespace PokerPick.Tests
         }
 
         [Fact]
-        public void SingleCardOnAFourFlushBoardScoresItsOwnHand()
+        public void CardsOnAFlushBoardScoreTheirOwnHand()
         {
             var board = CardSet.parse("AsKs9s5s2c");
             Assert.Equal(HandEval.HandCategory.PAIR, HandEval.getClass(PokerPickHandEval.eval(Card.parse("2c"), board)));
             Assert.Equal(HandEval.HandCategory.FLUSH, HandEval.getClass(PokerPickHandEval.eval(Card.parse("Qs"), board)));
+            Assert.Equal(HandEval.HandCategory.FLUSH, HandEval.getClass(PokerPickHandEval.eval(Hole.parse("AhKh"), CardSet.parse("Ah2h3h9sTc"))));
         }
 
         [Fact]
