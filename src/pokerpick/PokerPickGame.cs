@@ -1,6 +1,7 @@
 using branonor.poker;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Security.Cryptography;
 
@@ -164,13 +165,13 @@ namespace branonor.pokerpick
                 if (cardStr.Length == 2)
                 {
                     //a single card
-                    Card playerCard = Card.parse(cards);
+                    Card playerCard = Card.parse(cardStr);
                     probabilityz = probabilities[playerCard.rank.toString()][zone - 1];
                 }
                 else
                 {
                     //two cards
-                    Hole playerHole = Hole.parse(cards);
+                    Hole playerHole = Hole.parse(cardStr);
                     probabilityz = probabilities[playerHole.toPreflopString()][zone - 1];
                 }
 
@@ -199,13 +200,13 @@ namespace branonor.pokerpick
                 if (cardStr.Length == 2)
                 {
                     //a single card
-                    Card playerCard = Card.parse(cards);
+                    Card playerCard = Card.parse(cardStr);
                     payoutz = payouts[playerCard.rank.toString()][zone - 1];
                 }
                 else
                 {
                     //two cards
-                    Hole playerHole = Hole.parse(cards);
+                    Hole playerHole = Hole.parse(cardStr);
                     payoutz = payouts[playerHole.toPreflopString()][zone - 1];
                 }
                 return (float)payoutz;
@@ -219,7 +220,7 @@ namespace branonor.pokerpick
         internal static long NewDeckSeed()
         {
             byte[] bytes = new byte[8];
-            RandomNumberGenerator rng = RandomNumberGenerator.Create();
+            using RandomNumberGenerator rng = RandomNumberGenerator.Create();
             rng.GetBytes(bytes);
             // The mask clears the sign bit so the seed is never negative.
             return BitConverter.ToInt64(bytes, 0) & long.MaxValue;
@@ -258,8 +259,8 @@ namespace branonor.pokerpick
                             // Column layout per row: key, then probability and payout for each
                             // zone in turn. Zone 4 reads temp[1] and temp[2], zone 9 reads
                             // temp[11] and temp[12].
-                            tempPayZoneZ[i - 1] = Convert.ToDouble(temp[2 * (i - 3)]);
-                            tempProbZoneZ[i - 1] = Convert.ToDouble(temp[2 * (i - 3) - 1]);
+                            tempPayZoneZ[i - 1] = Convert.ToDouble(temp[2 * (i - 3)], CultureInfo.InvariantCulture);
+                            tempProbZoneZ[i - 1] = Convert.ToDouble(temp[2 * (i - 3) - 1], CultureInfo.InvariantCulture);
                         }
 
                         probzonez[temp[0]] = tempProbZoneZ;

@@ -55,6 +55,16 @@ namespace PokerPick.Tests
             Assert.Equal(Column("A", 12), game.GetPayout("As", 9));
             Assert.Equal(0, game.GetPayout("As", 3));
             Assert.Equal(0, game.GetProbability("Xs", 4));
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(Column("AKs", 2), new PokerPickGame(Payouts).GetPayout("KhAh", 4));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
     }
 }
