@@ -6,17 +6,17 @@ namespace branonor.poker
 	/// </summary>
 	public class Card
 	{
-		private static readonly Card[] values_Renamed = new Card[52];
+		private static readonly Card[] valuesByOrdinal = new Card[52];
 
 		public readonly Rank rank;
 		public readonly Suit suit;
-		public readonly int ordinal_Renamed;
+		private readonly int ordinalValue;
 
 		private Card(Rank rank, Suit suit)
 		{
 			this.rank = rank;
 			this.suit = suit;
-			ordinal_Renamed = suit.ordinal() * 13 + rank.ordinal();
+			ordinalValue = suit.ordinal() * 13 + rank.ordinal();
 		}
 
 		static Card()
@@ -26,14 +26,14 @@ namespace branonor.poker
 				foreach (var rank in Rank.values())
 				{
 					var card = new Card(rank, suit);
-					values_Renamed[card.ordinal_Renamed] = card;
+					valuesByOrdinal[card.ordinalValue] = card;
 				}
 			}
 		}
 
 		public int ordinal()
 		{
-			return ordinal_Renamed;
+			return ordinalValue;
 		}
 
 		/// <summary>
@@ -41,12 +41,12 @@ namespace branonor.poker
 		/// </summary>
 		public static Card[] values()
 		{
-			return values_Renamed;
+			return valuesByOrdinal;
 		}
 
 		public static Card get(Rank rank, Suit suit)
 		{
-			return values_Renamed[suit.ordinal() * 13 + rank.ordinal()];
+			return valuesByOrdinal[suit.ordinal() * 13 + rank.ordinal()];
 		}
 
 		/// <summary>

@@ -9,7 +9,7 @@ namespace branonor.poker
 		public static readonly int count;
 
 		private readonly Card[] cards = new Card[2];
-		private static Hole[] values_Renamed;
+		private static Hole[] valuesByOrdinal;
 		private static Hole[][] valuesByCard;
 
 		public readonly int ordinal;
@@ -25,7 +25,7 @@ namespace branonor.poker
 		{
 			// 52 * 51 / 2 = 1326 unordered pairs.
 			count = 1326;
-			values_Renamed = new Hole[count];
+			valuesByOrdinal = new Hole[count];
 			valuesByCard = RectangularArrays.ReturnRectangularHoleArray(52, 52);
 			findValues();
 		}
@@ -35,12 +35,12 @@ namespace branonor.poker
 		/// </summary>
 		public static Hole get(Card c1, Card c2)
 		{
-			return valuesByCard[c1.ordinal_Renamed][c2.ordinal_Renamed];
+			return valuesByCard[c1.ordinal()][c2.ordinal()];
 		}
 
 		public static Hole get(int ordinal)
 		{
-			return values_Renamed[ordinal];
+			return valuesByOrdinal[ordinal];
 		}
 
 		public static int getIndex(int i, int j)
@@ -82,12 +82,12 @@ namespace branonor.poker
 
 		public virtual bool intersects(Card c)
 		{
-			return c.ordinal_Renamed == cards[0].ordinal_Renamed || c.ordinal_Renamed == cards[1].ordinal_Renamed;
+			return c.ordinal() == cards[0].ordinal() || c.ordinal() == cards[1].ordinal();
 		}
 
 		public virtual bool intersects(Hole p)
 		{
-			return p.Card1.ordinal_Renamed == cards[0].ordinal_Renamed || p.Card1.ordinal_Renamed == cards[1].ordinal_Renamed || p.Card2.ordinal_Renamed == cards[0].ordinal_Renamed || p.Card2.ordinal_Renamed == cards[1].ordinal_Renamed;
+			return p.Card1.ordinal() == cards[0].ordinal() || p.Card1.ordinal() == cards[1].ordinal() || p.Card2.ordinal() == cards[0].ordinal() || p.Card2.ordinal() == cards[1].ordinal();
 		}
 
 		/// <summary>
@@ -103,7 +103,7 @@ namespace branonor.poker
 				for (var j = i + 1; j < 52; j++)
 				{
 					var hole = new Hole(cards[i], cards[j], count);
-					values_Renamed[count] = hole;
+					valuesByOrdinal[count] = hole;
 					valuesByCard[i][j] = hole;
 					valuesByCard[j][i] = hole;
 					count++;
@@ -113,7 +113,7 @@ namespace branonor.poker
 
 		public static Hole[] values()
 		{
-			return values_Renamed;
+			return valuesByOrdinal;
 		}
 
 		/// <summary>
@@ -121,13 +121,12 @@ namespace branonor.poker
 		/// </summary>
 		public static Hole parse(string s)
 		{
-			var cardStrings = new Card[2];
+			var cards = new Card[2];
 			for (var i = 0; i < 2; i++)
 			{
-				cardStrings[i] = Card.parse(s.Substring(2 * i, 2));
+				cards[i] = Card.parse(s.Substring(2 * i, 2));
 			}
-			var cardString = get(cardStrings[0], cardStrings[1]);
-			return cardString;
+			return get(cards[0], cards[1]);
 		}
 
 		public static bool isHole(string s)
