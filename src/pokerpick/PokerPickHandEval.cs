@@ -331,7 +331,7 @@ namespace branonor.pokerpick
                     duplicatesFound = true;
                     break;
                 }
-                retValue |= (1 << (sameRanksList[i].ordinal() & 31));
+                retValue |= (1 << sameRanksList[i].ordinal());
             }
 
             if (duplicatesFound)
@@ -339,7 +339,7 @@ namespace branonor.pokerpick
                 int iRank = sameRanksList[i].ordinal();
                 while (iRank >= 0)
                 {
-                    retValue |= (1 << (iRank & 31));
+                    retValue |= (1 << iRank);
                     iRank--;
                 }
             }
@@ -385,14 +385,14 @@ namespace branonor.pokerpick
                     duplicatesFound = true;
                     break;
                 }
-                retValue |= (1 << (sameRanksList[i].ordinal() & 31));
+                retValue |= (1 << sameRanksList[i].ordinal());
             }
             if (duplicatesFound)
             {
                 int iRank = sameRanksList[i].ordinal();
                 while (iRank >= 0)
                 {
-                    retValue |= (1 << (iRank & 31));
+                    retValue |= (1 << iRank);
                     iRank--;
                 }
             }

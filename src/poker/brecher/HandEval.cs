@@ -129,7 +129,7 @@ namespace branonor.poker.brecher
 			{
 				var nBits = 0;
 				var rankBit = pos;
-				for (var r = (int)(ACE_RANK - 1); r > 0; rankBit <<= 1, --r)
+				for (var r = ACE_RANK - 1; r > 0; rankBit <<= 1, --r)
 				{
 					if ((rankBit & (1 << (ACE_RANK - 2))) == 0)
 					{
@@ -169,7 +169,7 @@ namespace branonor.poker.brecher
 						continue;
 					}
 
-					lo5Mask |= 1 << (rankCount & 31);
+					lo5Mask |= 1 << rankCount;
 					if (++nBits == 5)
 					{
 						lo5RanksMask[pos] = lo5Mask;
@@ -876,7 +876,7 @@ namespace branonor.poker.brecher
 		public static HandCategory getClass(int h)
 		{
 			// Reads the category from bits 24 to 27.
-			return (HandCategory)((h >> 24) & 0xF);
+			return (HandCategory)((h >> VALUE_SHIFT) & 0xF);
 		}
 
 		public static int fiveOfAKindEval()
@@ -900,9 +900,9 @@ namespace branonor.poker.brecher
 		private static void setStraight(int ts)
 		{
 			int straight;
-			for (var i = (1 << (14 - 2)); i > 0; i >>= 1)
+			for (var i = (1 << (ACE_RANK - 2)); i > 0; i >>= 1)
 			{
-				for (var j = (1 << (14 - 2)); j > 0; j >>= 1)
+				for (var j = (1 << (ACE_RANK - 2)); j > 0; j >>= 1)
 				{
 					if (straightValue[straight = ts | i | j] != 0)
 					{
