@@ -33,39 +33,39 @@ namespace branonor.pokerpick
             {
                 // This assumes Encode puts 13 bits per suit: clubs at bits 0-12, diamonds at
                 // 13-25, hearts at 26-38, spades from 39.
-                int num_clubs = (int)boardBits & 8191;
-                int num_diamonds = (int)(((uint)(int)boardBits) >> 13) & 8191;
-                int num_hearts = (int)(((ulong)boardBits) >> 26) & 8191;
-                int num_spades = (int)(((ulong)boardBits) >> 39);
+                int clubRanks = (int)boardBits & 8191;
+                int diamondRanks = (int)(boardBits >> 13) & 8191;
+                int heartRanks = (int)(boardBits >> 26) & 8191;
+                int spadeRanks = (int)(boardBits >> 39);
 
                 // With four or more board cards of one suit, the substitute must avoid that suit.
                 // Otherwise the copied card could make a flush that the chosen card would not.
-                if ((HandEval.numberOfRanks(num_clubs) >= 4) || (HandEval.numberOfRanks(num_diamonds) >= 4) || (HandEval.numberOfRanks(num_hearts) >= 4) || (HandEval.numberOfRanks(num_spades) >= 4))
+                if ((HandEval.numberOfRanks(clubRanks) >= 4) || (HandEval.numberOfRanks(diamondRanks) >= 4) || (HandEval.numberOfRanks(heartRanks) >= 4) || (HandEval.numberOfRanks(spadeRanks) >= 4))
                 {
                     Card newCard = null;
-                    Suit threeOfAKindSuit;
-                    int threeOfAKindBits;
-                    if (HandEval.numberOfRanks(num_clubs) >= 4)
+                    Suit flushSuit;
+                    int flushSuitRanks;
+                    if (HandEval.numberOfRanks(clubRanks) >= 4)
                     {
-                        threeOfAKindSuit = Suit.Clubs;
-                        threeOfAKindBits = num_clubs;
+                        flushSuit = Suit.Clubs;
+                        flushSuitRanks = clubRanks;
                     }
-                    else if (HandEval.numberOfRanks(num_diamonds) >= 4)
+                    else if (HandEval.numberOfRanks(diamondRanks) >= 4)
                     {
-                        threeOfAKindSuit = Suit.Diamonds;
-                        threeOfAKindBits = num_diamonds;
+                        flushSuit = Suit.Diamonds;
+                        flushSuitRanks = diamondRanks;
                     }
-                    else if (HandEval.numberOfRanks(num_hearts) >= 4)
+                    else if (HandEval.numberOfRanks(heartRanks) >= 4)
                     {
-                        threeOfAKindSuit = Suit.Hearts;
-                        threeOfAKindBits = num_hearts;
+                        flushSuit = Suit.Hearts;
+                        flushSuitRanks = heartRanks;
                     }
                     else
                     {
-                        threeOfAKindSuit = Suit.Spades;
-                        threeOfAKindBits = num_spades;
+                        flushSuit = Suit.Spades;
+                        flushSuitRanks = spadeRanks;
                     }
-                    newCard = PokerPickHandEval.findCardSameRankNotOnBoard(card, board, card, threeOfAKindSuit);
+                    newCard = PokerPickHandEval.findCardSameRankNotOnBoard(card, board, card, flushSuit);
                     if (newCard == null)
                     {
                         // No free suit is left for this rank, so the hand is scored as five of a
@@ -81,9 +81,9 @@ namespace branonor.pokerpick
                     // card still reaches five, the flush is scored separately.
                     if (HandEval.getClass(handValue) < HandEval.HandCategory.FLUSH)
                     {
-                        if ((HandEval.numberOfRanks(threeOfAKindBits) + (card.suit == threeOfAKindSuit ? 1 : 0)) >= 5)
+                        if ((HandEval.numberOfRanks(flushSuitRanks) + (card.suit == flushSuit ? 1 : 0)) >= 5)
                         {
-                            handValue = PokerPickHandEval.evalFlush(card, board, threeOfAKindSuit);
+                            handValue = PokerPickHandEval.evalFlush(card, board, flushSuit);
                         }
                     }
                 }
@@ -134,51 +134,51 @@ namespace branonor.pokerpick
                 Card c1 = hole.Card1;
                 Card c2 = hole.Card2;
 
-                int num_clubs = (int)boardBits & 8191;
-                int num_diamonds = (int)(((uint)(int)boardBits) >> 13) & 8191;
-                int num_hearts = (int)(((ulong)boardBits) >> 26) & 8191;
-                int num_spades = (int)(((ulong)boardBits) >> 39);
+                int clubRanks = (int)boardBits & 8191;
+                int diamondRanks = (int)(boardBits >> 13) & 8191;
+                int heartRanks = (int)(boardBits >> 26) & 8191;
+                int spadeRanks = (int)(boardBits >> 39);
 
                 //4,3
-                if ((HandEval.numberOfRanks(num_clubs) >= 3) || (HandEval.numberOfRanks(num_diamonds) >= 3) || (HandEval.numberOfRanks(num_hearts) >= 3) || (HandEval.numberOfRanks(num_spades) >= 3))
+                if ((HandEval.numberOfRanks(clubRanks) >= 3) || (HandEval.numberOfRanks(diamondRanks) >= 3) || (HandEval.numberOfRanks(heartRanks) >= 3) || (HandEval.numberOfRanks(spadeRanks) >= 3))
                 {
                     /*
-                    * There is at least three of a kind on the board. This situation needs special logic because we may be forced to
+                    * There are at least three cards of one suit on the board. This situation needs special logic because we may be forced to
                     * rank our hole cards not by their own rankings but by the rankings of the other two board cards.
                     */
                     bool fiveOfAKind = false;
                     Card newCard1 = null;
                     Card newCard2 = null;
-                    Suit threeOfAKindSuit;
-                    int threeOfAKindBits;
+                    Suit flushSuit;
+                    int flushSuitRanks;
 
-                    if (HandEval.numberOfRanks(num_clubs) >= 3)
+                    if (HandEval.numberOfRanks(clubRanks) >= 3)
                     {
-                        threeOfAKindSuit = Suit.Clubs;
-                        threeOfAKindBits = num_clubs;
+                        flushSuit = Suit.Clubs;
+                        flushSuitRanks = clubRanks;
                     }
-                    else if (HandEval.numberOfRanks(num_diamonds) >= 3)
+                    else if (HandEval.numberOfRanks(diamondRanks) >= 3)
                     {
-                        threeOfAKindSuit = Suit.Diamonds;
-                        threeOfAKindBits = num_diamonds;
+                        flushSuit = Suit.Diamonds;
+                        flushSuitRanks = diamondRanks;
                     }
-                    else if (HandEval.numberOfRanks(num_hearts) >= 3)
+                    else if (HandEval.numberOfRanks(heartRanks) >= 3)
                     {
-                        threeOfAKindSuit = Suit.Hearts;
-                        threeOfAKindBits = num_hearts;
+                        flushSuit = Suit.Hearts;
+                        flushSuitRanks = heartRanks;
                     }
                     else
                     {
-                        threeOfAKindSuit = Suit.Spades;
-                        threeOfAKindBits = num_spades;
+                        flushSuit = Suit.Spades;
+                        flushSuitRanks = spadeRanks;
                     }
 
                     // Each substitute must avoid the board, the other hole card and the
-                    // three-suited suit. That keeps the two cards distinct and stops a made-up
+                    // flush suit. That keeps the two cards distinct and stops a made-up
                     // flush.
                     if (board.contains(c1))
                     {
-                        newCard1 = findCardSameRankNotOnBoard(c1, board, c2, threeOfAKindSuit);
+                        newCard1 = findCardSameRankNotOnBoard(c1, board, c2, flushSuit);
                         if (newCard1 == null)
                         {
                             fiveOfAKind = true;
@@ -193,7 +193,7 @@ namespace branonor.pokerpick
                     {
                         // newCard1 is passed as the dead card so both substitutes cannot land on
                         // the same card.
-                        newCard2 = findCardSameRankNotOnBoard(c2, board, newCard1, threeOfAKindSuit);
+                        newCard2 = findCardSameRankNotOnBoard(c2, board, newCard1, flushSuit);
                         if (newCard2 == null)
                         {
                             fiveOfAKind = true;
@@ -224,9 +224,9 @@ namespace branonor.pokerpick
                     // and the board's suit still make, so the flush is scored separately.
                     if (HandEval.getClass(handValue) < HandEval.HandCategory.FLUSH)
                     {
-                        if ((HandEval.numberOfRanks(threeOfAKindBits) + hole.Cards.Count(c => c.suit == threeOfAKindSuit)) >= 5)
+                        if ((HandEval.numberOfRanks(flushSuitRanks) + hole.Cards.Count(c => c.suit == flushSuit)) >= 5)
                         {
-                            handValue = PokerPickHandEval.evalFlush(hole, board, threeOfAKindSuit);
+                            handValue = PokerPickHandEval.evalFlush(hole, board, flushSuit);
                         }
                     }
                 }
