@@ -11,21 +11,22 @@ namespace branonor.pokerpick
     {
         private IDictionary<string, double[]> probabilities;
         private IDictionary<string, double[]> payouts;
-        private string payoutfile = string.Empty;
+        private string payoutsText = string.Empty;
         private const int NB_OPP_MAX = 9;
 
-        public PokerPickGame(string PayoutsFile)
+        public PokerPickGame(string payoutsText)
         {
-            payoutfile = PayoutsFile;
-            readPayoutsFile(PayoutsFile);
+            this.payoutsText = payoutsText;
+            readPayoutsFile(payoutsText);
         }
 
         /// <summary>
-        /// Plays one round: _z is the number of opponent zones (table column _z - 1), _c is one
-        /// card ("As") or two cards, _b is the bet. Any exception is logged and turned into an
-        /// error result.
+        /// Plays one round: zones is the number of opponents (table column zones - 1), cards is
+        /// one card ("As") or two, bet is the bet. Zones past the 9 slots of ranks and oppHole
+        /// throw; zones 1-3 have no table values and read 0. Any exception is logged and turned
+        /// into an error result.
         /// </summary>
-        public GameResult PlayGame(int _z, string _c, int _b)
+        public GameResult PlayGame(int zones, string cards, int bet)
         {
             try
             {
@@ -33,8 +34,7 @@ namespace branonor.pokerpick
                 // means the payout text did not load or was incomplete, so no round is played.
                 if (payouts.Count != 13 * 14)
                 {
-                    string err = "Bad or missing payouts.csv";
-                    return new GameResult(err);
+                    return new GameResult("Bad or missing payouts.csv");
                 }
 
                 int HandValue;
@@ -57,12 +57,9 @@ namespace branonor.pokerpick
                 }
 
                 Console.WriteLine("Enter number of zones [4-9]:");
-                // Zones past the 9 slots of ranks and oppHole throw. Zones 1-3 have no table
-                // values and read 0.
-                int nbPlayers = _z;
 
                 Console.WriteLine("Enter a single card or two cards:");
-                string cardStr = _c.Trim();
+                string cardStr = cards.Trim();
                 // Exactly two characters means one card, such as "Kh". Anything longer is parsed
                 // as a Hole.
                 if (cardStr.Length == 2)
@@ -72,21 +69,20 @@ namespace branonor.pokerpick
                     HandValue = PokerPickHandEval.eval(playerCard, board);
                     // The player's cards are not taken out of the deck, so an opponent or the
                     // board may hold the same card. The evaluator allows for that.
-                    payoutz = payouts[playerCard.rank.toString()][nbPlayers - 1];
+                    payoutz = payouts[playerCard.rank.toString()][zones - 1];
                 }
                 else
                 {
                     //two cards
                     Hole playerHole = Hole.parse(cardStr);
                     HandValue = PokerPickHandEval.eval(playerHole, board);
-                    payoutz = payouts[playerHole.toPreflopString()][nbPlayers - 1];
+                    payoutz = payouts[playerHole.toPreflopString()][zones - 1];
                 }
 
                 Console.WriteLine("Enter your bet:");
-                double bet = _b;
 
                 //deal the players their cards and evaluate
-                for (int j = 0; j < nbPlayers; j++)
+                for (int j = 0; j < zones; j++)
                 {
                     oppHole[j] = deck.dealHole();
                     ranks[j] = PokerPickHandEval.eval(oppHole[j], board);
@@ -102,9 +98,9 @@ namespace branonor.pokerpick
                 //***********SHOW AND EVALUATE THE RESULTS*************//
 
                 string boardString = board.toString();
-                string[] oppArrayStrings = new string[nbPlayers];
-                string[] oppResultString = new string[nbPlayers];
-                for (int k = 0; k < nbPlayers; k++)
+                string[] oppArrayStrings = new string[zones];
+                string[] oppResultString = new string[zones];
+                for (int k = 0; k < zones; k++)
                 {
                     string oppHoleString = oppHole[k].ToString();
 
@@ -156,7 +152,6 @@ namespace branonor.pokerpick
             {
                 if (payouts.Count != 13 * 14)
                 {
-                    string err = "Bad or missing payouts.csv";
                     return 0;
                 }
 
@@ -177,7 +172,7 @@ namespace branonor.pokerpick
 
                 return (float)probabilityz;
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return 0;
             }
@@ -192,7 +187,6 @@ namespace branonor.pokerpick
             {
                 if (payouts.Count != 13 * 14)
                 {
-                    string err = "Bad or missing payouts.csv";
                     return 0;
                 }
                 string cardStr = cards.Trim();
@@ -211,7 +205,7 @@ namespace branonor.pokerpick
                 }
                 return (float)payoutz;
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return 0;
             }
@@ -235,8 +229,6 @@ namespace branonor.pokerpick
         {
             IDictionary<string, double[]> probzonez = new Dictionary<string, double[]>();
             IDictionary<string, double[]> payzonez = new Dictionary<string, double[]>();
-            StreamReader br = null;
-
             string splitBy = ",";
 
             int lineCount = 0;
@@ -282,21 +274,6 @@ namespace branonor.pokerpick
             {
                 Console.WriteLine(e.ToString());
                 Console.Write(e.StackTrace);
-            }
-            finally
-            {
-                if (br != null)
-                {
-                    try
-                    {
-                        br.Close();
-                    }
-                    catch (IOException e)
-                    {
-                        Console.WriteLine(e.ToString());
-                        Console.Write(e.StackTrace);
-                    }
-                }
             }
             return true;
         }
