@@ -86,7 +86,6 @@ namespace branonor.poker
 					toRank[1] = Rank.King;
 				}
 
-				var valid = 0;
 				if (isPair(handText))
 				{
 					foreach (var rank in Rank.values().Where(r => r.ordinal() >= fromRank[0].ordinal() && r.ordinal() <= toRank[0].ordinal()))
@@ -101,7 +100,6 @@ namespace branonor.poker
 								if (!deadCards.intersects(hole))
 								{
 									validHoles.Add(hole);
-									valid++;
 								}
 							}
 						}
@@ -130,7 +128,6 @@ namespace branonor.poker
 							if (!deadCards.intersects(hole))
 							{
 								validHoles.Add(hole);
-								valid++;
 							}
 						}
 						one += increment;
@@ -164,7 +161,6 @@ namespace branonor.poker
 								if (!deadCards.intersects(hole))
 								{
 									validHoles.Add(hole);
-									valid++;
 								}
 							}
 						}
@@ -194,7 +190,6 @@ namespace branonor.poker
 								if (!deadCards.intersects(hole))
 								{
 									validHoles.Add(hole);
-									valid++;
 								}
 							}
 						}
@@ -203,8 +198,7 @@ namespace branonor.poker
 				}
 			}
 
-			var group = new HoleGroup(validHoles, handText);
-			return group;
+			return new HoleGroup(validHoles, handText);
 		}
 
 		private static bool isPair(string handText)
