@@ -80,9 +80,9 @@ namespace branonor.poker
         private readonly string nameValue;
         private readonly int ordinalValue;
         /// <summary>
-        /// It must be declared after the instance fields? No. Static field initializers run in text
-        /// order, and this one is read by each constructor call above it. Its default of 0 is what
-        /// makes the first ordinal 0.
+        /// Static field initializers run in text order, so each constructor call above reads this
+        /// field before its own initializer runs. Its default of 0 is what makes the first ordinal
+        /// 0.
         /// </summary>
         private static int nextOrdinal = 0;
 

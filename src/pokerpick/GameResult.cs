@@ -4,7 +4,7 @@ namespace branonor.pokerpick
 	{
 		private bool _isWin;
 		private string _error = "Not inited!";
-		private string _comunityCards = string.Empty;
+		private string _communityCards = string.Empty;
 		private string[] _operatorsCards = new string[9];
 		private string[] _operatorsRes = new string[9];
 		private float _payout = -1;
@@ -25,7 +25,7 @@ namespace branonor.pokerpick
 		public GameResult (string error, string community, string[] operatorsCards, string[] operatorsRes, bool win, float payout)
 		{
 			_error = error;
-			_comunityCards = community;
+			_communityCards = community;
 			_operatorsCards = operatorsCards;
 			_operatorsRes = operatorsRes;
 			_isWin = win;
@@ -34,7 +34,7 @@ namespace branonor.pokerpick
 
 		public string ErrorMessage{ get { return _error; } }
 
-		public string CommunityCards { get { return _comunityCards; } }
+		public string CommunityCards { get { return _communityCards; } }
 
 		public string[] OperetorsCards { get { return _operatorsCards; } }
 
